@@ -19,6 +19,7 @@ public class AdmobManager : MonoBehaviour {
     void Awake()
     {
         admobManager = this;
+        _admobAdapter = new AdmobAdapter();
     }
 
 
@@ -32,22 +33,25 @@ public class AdmobManager : MonoBehaviour {
         }
 
 		isBannerShown = true;
-		
+		_admobAdapter.ShowAdmobBanner();
 	}
 	
 	public void HideBanner()
     {
 
 		isBannerShown = false;
+		_admobAdapter.HideAdmobBanner();
 
     }
 
     public void ShowInterstitial()
     {
+        _admobAdapter.ShowAdmobInterstitial();
     }
 
     public void ShowRateUs()
     {
+        _admobAdapter.ShowRateUsPopup();
     }
 
     public void OnRateUsTrue(string status)

@@ -169,6 +169,7 @@ public class GameplayScreen : ScreenBase
 
 	void LoadMenu ()
 	{
+		MainDirector.GetInstance ().LeaveGame ();
 		ExitScreen ();
 		MenuScreen.GetInstance().InitScreen();
 	}
