@@ -33,7 +33,6 @@ namespace UnityEngine
 	/// <summary>An orthographic camera over the whole screen.</summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		float forcedAspect;
 
@@ -84,7 +83,6 @@ namespace UnityEngine
 		public Material sharedMaterial;
 		public Material material {
 			get { return sharedMaterial ?? (sharedMaterial = new Material ()); }
-			set { sharedMaterial = value; }
 		}
 	}
 
@@ -168,7 +166,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public void Play () { }
 		public static void PlayClipAtPoint (AudioClip clip, Vector3 position) { }
 	}

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1;
-		public static float fixedDeltaTime { get { return Host.Frame; } }
 		/// <summary>Scaled game time; the fixed step inside FixedUpdate.</summary>
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get { return Host.Frame; } }
