@@ -66,7 +66,7 @@ namespace UnityEngine
 			} finally {
 				loading = false;
 			}
-			Awaken (null);
+			Awaken ();
 		}
 
 		/// <summary>Sets the pointer for the next frame, with a press or a release of its button.</summary>
@@ -216,7 +216,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Awake for every script of an active object that has not had it yet, in the order they were added.</summary>
-		internal static void Awaken (GameObject activated)
+		internal static void Awaken ()
 		{
 			if (loading) {
 				return;

@@ -70,7 +70,7 @@ namespace UnityEngine
 			}
 			active = value;
 			if (value) {
-				Host.Awaken (this);
+				Host.Awaken ();
 			} else {
 				Host.StopRoutines ();
 			}
@@ -85,7 +85,7 @@ namespace UnityEngine
 			components.Add (c);
 			Host.Register (c);
 			if (activeInHierarchy) {
-				Host.Awaken (this);
+				Host.Awaken ();
 			}
 			return c;
 		}
