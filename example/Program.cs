@@ -9,6 +9,7 @@ public static class Program
 	public static void Main ()
 	{
 		Scenes.Register ();
+		Host.PrefsFile = "PlayerPrefs.txt";
 		Host.LoadLevel (0);
 		string line;
 		while ((line = Console.ReadLine ()) != null) {

@@ -14,6 +14,8 @@ namespace UnityEngine
 		public const float Frame = 0.02f;
 		/// <summary>The builders of the levels, by build index; each creates its scene's objects.</summary>
 		public static readonly List<Action> Levels = new List<Action> ();
+		/// <summary>The file that PlayerPrefs are kept in between runs; none keeps them in memory only.</summary>
+		public static string PrefsFile;
 
 		internal class Invocation
 		{

@@ -2,6 +2,9 @@
 // settings, levels, logging and the script attributes. What a player would see is printed.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -69,13 +72,36 @@ namespace UnityEngine
 	}
 
 	/// <summary>Kept in memory for the run.</summary>
+	/// <summary>In memory, and kept in the file that the host names (a line per key) between runs.</summary>
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, int> ints = new Dictionary<string, int> ();
-		public static bool HasKey (string key) { return ints.ContainsKey (key); }
-		public static int GetInt (string key, int defaultValue = 0) { int v; return ints.TryGetValue (key, out v) ? v : defaultValue; }
-		public static void SetInt (string key, int value) { ints [key] = value; }
-		public static void DeleteAll () { ints.Clear (); }
+		static Dictionary<string, int> ints;
+		public static bool HasKey (string key) { return Ints.ContainsKey (key); }
+		public static int GetInt (string key, int defaultValue = 0) { int v; return Ints.TryGetValue (key, out v) ? v : defaultValue; }
+		public static void SetInt (string key, int value) { Ints [key] = value; Save (); }
+		public static void DeleteAll () { Ints.Clear (); Save (); }
+
+		static Dictionary<string, int> Ints {
+			get {
+				if (ints == null) {
+					ints = new Dictionary<string, int> ();
+					if (Host.PrefsFile != null && File.Exists (Host.PrefsFile)) {
+						foreach (string line in File.ReadAllLines (Host.PrefsFile)) {
+							int at = line.LastIndexOf ('=');
+							ints [line.Substring (0, at)] = int.Parse (line.Substring (at + 1), CultureInfo.InvariantCulture);
+						}
+					}
+				}
+				return ints;
+			}
+		}
+
+		static void Save ()
+		{
+			if (Host.PrefsFile != null) {
+				File.WriteAllLines (Host.PrefsFile, ints.Select (p => p.Key + "=" + p.Value.ToString (CultureInfo.InvariantCulture)));
+			}
+		}
 	}
 
 	public static class Screen
