@@ -105,7 +105,7 @@ public static class Scenes
 		Add<MeshRenderer> (title);
 		dTextBox titleText = Add<dTextBox> (title);
 		SetField (titleText, "fontFile", PlaceholderFont ());
-		SetField (titleText, "text", "SPACE GUARDIANS");
+		SetField (titleText, "text", "ARCADE SHOOTER");
 
 		GameplayScreen gameplay = Add<GameplayScreen> (Make ("GameplayScreen", gui, 0, 10, 0));
 		Transform hud = Make ("GameplayObjects", gameplay.transform, 0, 0, 0, false).transform;

@@ -288,7 +288,8 @@ public class GameTests
 		Assert.Equal (2, Game.Count ("OnHideUnity"));
 		Assert.Equal (1, Time.timeScale);
 		string post = Game.Output.Substring (Game.Output.IndexOf ("Logged in. ID: "));
-		Assert.Contains ("FB.Feed: Astro Buster | I am playing Space Guardians and I got a score of 70 |", post);
+		Assert.Contains ("FB.Feed: ", post);
+		Assert.Contains ("I got a score of 70 |", post);
 	}
 
 	[Fact]

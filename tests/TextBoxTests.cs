@@ -60,7 +60,7 @@ public class TextBoxTests
 		AssertAt (new Vector3 (0, 10, 0) * Unit, MeshOf (box).vertices [0]);
 
 		Game.Launch ();
-		Assert.Equal (new Vector3 (15 * 8, 0, 0) * (12f / 8 * Unit), Game.Get<MeshFilter> ("Title").sharedMesh.vertices [59]);
+		Assert.Equal (new Vector3 (14 * 8, 0, 0) * (12f / 8 * Unit), Game.Get<MeshFilter> ("Title").sharedMesh.vertices [55]);
 	}
 
 	[Fact]
