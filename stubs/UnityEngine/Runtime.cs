@@ -71,7 +71,6 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Kept in memory for the run.</summary>
 	/// <summary>In memory, and kept in the file that the host names (a line per key) between runs.</summary>
 	public static class PlayerPrefs
 	{
