@@ -110,6 +110,13 @@ public class GameTests
 		Assert.Contains ("WaveText: Wave 2", Game.Output);
 		Assert.NotSame (GameObject.Find ("FixedWave").GetComponent<Wave> (), GameController.GetInstance ().currentWave);
 		Assert.Single (Game.Active<PowerUps> (p => p.isCollectableActive));
+
+		Wave rocks = GameObject.Find ("AsteroidWave").GetComponent<Wave> ();
+		foreach (EnemyBase enemy in PoolManager.GetInstance ().enemyArray.Where (e => e is Astroid && !e.isEnemyActive)) {
+			GameController.GetInstance ().StartCoroutine (enemy.InitEnemy (rocks));
+		}
+		Game.Do ("wait 0.04");
+		Assert.Null (rocks.GetNextEnemy ());
 	}
 
 	[Fact]

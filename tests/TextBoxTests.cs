@@ -13,16 +13,21 @@ public class TextBoxTests
 	const float Unit = 1f / 32;
 
 	/// <summary>A text box as a scene holds it, set going by the engine, at font size 10 (one font unit is 1/32).</summary>
-	static dTextBox Make (string text)
+	static dTextBox Make (string text, bool fontAtStart = true)
 	{
 		Game.Launch (0);
 		GameObject go = new GameObject ("TextBox");
 		go.AddComponent<MeshFilter> ();
 		go.AddComponent<MeshRenderer> ();
 		dTextBox box = go.AddComponent<dTextBox> ();
-		typeof(dTextBox).GetField ("fontFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (box, new TextAsset (Font));
+		if (fontAtStart) {
+			typeof(dTextBox).GetField ("fontFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (box, new TextAsset (Font));
+		}
 		typeof(dTextBox).GetField ("text", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (box, text);
 		Host.Step ();
+		if (!fontAtStart) {
+			box.font = new TextAsset (Font);
+		}
 		box.FontSize = 10;
 		return box;
 	}
@@ -58,6 +63,7 @@ public class TextBoxTests
 
 		box.Text = "BA";
 		AssertAt (new Vector3 (0, 10, 0) * Unit, MeshOf (box).vertices [0]);
+		Assert.Equal (MeshOf (box).vertices, MeshOf (Make ("BA", false)).vertices);
 
 		Game.Launch ();
 		Assert.Equal (new Vector3 (14 * 8, 0, 0) * (12f / 8 * Unit), Game.Get<MeshFilter> ("Title").sharedMesh.vertices [55]);
@@ -78,6 +84,8 @@ public class TextBoxTests
 		box.Text = "AB\nB";
 		AssertAt (new Vector3 (7, 20, 0) * Unit, MeshOf (box).vertices [4]);
 		AssertAt (new Vector3 (0, 10, 0) * Unit, MeshOf (box).vertices [12]);
+		box.Text = "A\nB";
+		Assert.Equal (Vector3.zero, MeshOf (box).vertices [4]);
 
 		box.Text = "A?B";
 		AssertAt (new Vector3 (7, 10, 0) * Unit, MeshOf (box).vertices [4]);

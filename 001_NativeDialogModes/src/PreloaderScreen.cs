@@ -12,7 +12,8 @@ public class PreloaderScreen : MonoBehaviour
 	void Start()
 	{
 		GlobalClass.SponsorLink = "http://www.sponsor-games.example/arcade/featured-game?utm_source=SpaceGuardians&utm_medium=SpaceGuardians&utm_campaign=SpaceGuardians";
-		// The main level loads 2.5 seconds later; each Start press schedules another load.
+		// The main level loads 2.5 seconds later; a Start press while that load is pending schedules
+		// no other.
 		OnPlayPress();
 	}
 	
@@ -77,7 +78,10 @@ public class PreloaderScreen : MonoBehaviour
 	private void OnPlayPress()
 	{
 		Debug.Log("test");
-		Invoke("loadMainGame", 2.5f);
+		if(!IsInvoking("loadMainGame"))
+		{
+			Invoke("loadMainGame", 2.5f);
+		}
 	}
 	
 }

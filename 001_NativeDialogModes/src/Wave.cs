@@ -36,8 +36,16 @@ public class Wave : MonoBehaviour
 		{
 			//need to refetch pool again cause no available object in pool
 			Debug.Log("call here");
-			// Retries with a fresh random index, so the requested index is not kept.
-			return GetNextEnemy();
+			// Retries with a fresh random index, so the requested index is not kept. With no free
+			// enemy of any of the wave's types, returns null and that spawn is skipped.
+			foreach(EnemyType type in waveEnemyType)
+			{
+				if(PoolManager.GetInstance().GetEnemyTypeFromPool(type) != null)
+				{
+					return GetNextEnemy();
+				}
+			}
+			return null;
 		}
 		else
 		{

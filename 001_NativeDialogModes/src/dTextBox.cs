@@ -117,10 +117,11 @@ public class dTextBox : MonoBehaviour
                 fontFile = value;
 
                 // The font must be parsed before Update_Mesh, because the layout reads
-                // currentFont.
+                // currentFont. The buffers are (re)allocated too, since a box started without a
+                // font has none.
                 currentFont = fontParser.ParseFontFile(fontFile);
 
-                updateFlag = UpdateFlags.text;
+                updateFlag = UpdateFlags.length;
                 Update_Mesh();
             }
         }
@@ -410,9 +411,12 @@ public class dTextBox : MonoBehaviour
                 char curChar = parseText[i];
                 if (curChar == 10)//  New Line
                 {
-                    // A newline resets x and moves down one scaled line height.
+                    // A newline resets x and moves down one scaled line height. Its own slot
+                    // collapses like an unused one, so no earlier glyph stays drawn there.
                     charOffsetX = 0;
                     charOffsetY -= (currentFont.lineHeight * scale);
+                    vertices[i * 4] = vertices[i * 4 + 1] = vertices[i * 4 + 2] = vertices[i * 4 + 3] = Vector3.zero;
+                    uvs[i * 4] = uvs[i * 4 + 1] = uvs[i * 4 + 2] = uvs[i * 4 + 3] = Vector2.zero;
                 }
                 else
                 {

@@ -177,6 +177,11 @@ namespace UnityEngine
 			Host.invokes.RemoveAll (i => i.owner == this && i.name == methodName);
 		}
 
+		public bool IsInvoking (string methodName)
+		{
+			return Host.invokes.Exists (i => i.owner == this && i.name == methodName);
+		}
+
 		public Coroutine StartCoroutine (IEnumerator routine) { return Host.StartRoutine (this, routine, null); }
 
 		public Coroutine StartCoroutine (string methodName)
