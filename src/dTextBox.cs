@@ -409,7 +409,7 @@ public class dTextBox : MonoBehaviour
             {
                 // Character i owns vertices i*4 to i*4+3. Characters past maxLength are not drawn.
                 char curChar = parseText[i];
-                if (curChar == 10)//  New Line
+                if (curChar == '\n')//  New Line
                 {
                     // A newline resets x and moves down one scaled line height. Its own slot
                     // collapses like an unused one, so no earlier glyph stays drawn there.
@@ -433,10 +433,10 @@ public class dTextBox : MonoBehaviour
                     vertices[i * 4 + 3] = new Vector3(offset.x + charOffsetX + fChar.v1.x * scale, offset.y + charOffsetY + fChar.v1.y * scale, 0);
 
                     //  UV
-                    uvs[i * 4] = new Vector2((float)fChar.uv0.x, (float)fChar.uv0.y);
-                    uvs[i * 4 + 1] = new Vector2((float)fChar.uv1.x, (float)fChar.uv0.y);
-                    uvs[i * 4 + 2] = new Vector2((float)fChar.uv0.x, (float)fChar.uv1.y);
-                    uvs[i * 4 + 3] = new Vector2((float)fChar.uv1.x, (float)fChar.uv1.y);
+                    uvs[i * 4] = new Vector2(fChar.uv0.x, fChar.uv0.y);
+                    uvs[i * 4 + 1] = new Vector2(fChar.uv1.x, fChar.uv0.y);
+                    uvs[i * 4 + 2] = new Vector2(fChar.uv0.x, fChar.uv1.y);
+                    uvs[i * 4 + 3] = new Vector2(fChar.uv1.x, fChar.uv1.y);
 
                     //  OffsetX
                     charOffsetX += fChar.xAdvance * scale;
