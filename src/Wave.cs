@@ -20,10 +20,8 @@ public class Wave : MonoBehaviour
 	//public methods
 	public EnemyBase GetNextEnemy()
 	{
-		int enemyIndex = 0;
-		
 		// Random.Range excludes the upper bound, giving an index from 0 to Length - 1.
-		enemyIndex = Random.Range(0, waveEnemyType.Length);
+		int enemyIndex = Random.Range(0, waveEnemyType.Length);
 		
 		return GetNextEnemy(enemyIndex);
 	}
