@@ -19,8 +19,8 @@ public class XLerp : MonoBehaviour
 		if(gameObject.renderer.enabled)
 		{
 			// Scrolls along y; with rate 0.1, ten seconds give offset 1.0, one full repeat.
-			float xOffset = Time.time * lerpRate;
-			thisMaterial.mainTextureOffset = new Vector2(0.0f, xOffset);
+			float yOffset = Time.time * lerpRate;
+			thisMaterial.mainTextureOffset = new Vector2(0.0f, yOffset);
 		}
 	}
 }
