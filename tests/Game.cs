@@ -26,7 +26,7 @@ static class Game
 		UnityEngine.Random.seed = 7;
 		Scenes.Register ();
 		Host.LoadLevel (0);
-		Host.Run (level == 1 ? 2.6f : 0.02f);
+		Host.Run (level == 1 ? 2.6f : Host.Frame);
 	}
 
 	public static void Do (params string[] commands)
