@@ -130,7 +130,7 @@ public class GameplayScreen : ScreenBase
 	public void UpdateHealthBar (float health)
 	{
 		// The bar is clamped to at least 13% while health is not 0, so low health stays visible.
-		// For example, health 1 against MAX_HEALTH 10 gives 0.1, shown as 0.13. Only a health of
+		// For example, health 10 against MAX_HEALTH 100 gives 0.1, shown as 0.13. Only a health of
 		// exactly 0 shows an empty bar.
 		float fillAmt = health / GlobalClass.MAX_HEALTH;
 		Debug.Log (fillAmt);
